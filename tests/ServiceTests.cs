@@ -30,10 +30,12 @@ namespace XamlService.Tests
         public void StartedServiceAnswersTheOperationsAndStops()
         {
             using (NpgsqlConnection connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["EVS"].ConnectionString))
-            using (NpgsqlCommand command = new NpgsqlCommand("DELETE FROM \"XamlDocument\"; INSERT INTO \"XamlDocument\" VALUES ('a', @a), ('b', @b)", connection))
+            using (NpgsqlCommand command = new NpgsqlCommand("DELETE FROM \"XamlDocument\"; INSERT INTO \"XamlDocument\" VALUES (@a, @x), (@b, @y)", connection))
             {
-                command.Parameters.AddWithValue("a", "<A/>");
-                command.Parameters.AddWithValue("b", "<B/>");
+                command.Parameters.AddWithValue("a", "a");
+                command.Parameters.AddWithValue("x", "<A/>");
+                command.Parameters.AddWithValue("b", "b");
+                command.Parameters.AddWithValue("y", "<B/>");
                 connection.Open();
                 command.ExecuteNonQuery();
             }
