@@ -50,6 +50,8 @@ namespace XamlService
             {
                 // Throws if Start never assigned a host; the state check skips a host that is
                 // already closed.
+                if (host.State == CommunicationState.Faulted)
+                    host.Abort();
                 if (host.State != CommunicationState.Closed)
                     host.Close();
             }
