@@ -34,7 +34,7 @@ namespace XamlService
 
                 // The service type, not an instance, is passed, so WCF creates XamlFilter objects
                 // itself and the class needs a public parameterless constructor.
-                host = new ServiceHost(typeof(MinoTia.EVS.XamlService.XamlFilter), new Uri[1] { uri });
+                host = new ServiceHost(typeof(MinoTia.EVS.XamlService.XamlFilter), new[] { uri });
 
                 // Calling Start again replaces the stored host without closing the previous one.
                 host.Open();
